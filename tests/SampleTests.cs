@@ -57,5 +57,48 @@ namespace MesajPaneliConsoleApp.Tests
             Assert.False(reply.status);
             Assert.Equal("Geçersiz API anahtarı.", reply.error);
         }
+
+        [Fact]
+        public void SendBulkRecordsItsNumbersAsSent()
+        {
+            string[] sent = Run(SendMessage.SendBulk);
+            Assert.Equal(new[] { "True", "3", "orjinli", "997" }, sent[1..5]);
+            string[] report = Run(Report.DoPost, sent[0]);
+            Assert.Contains("Ref ID: " + sent[0], report[0]);
+            Assert.Equal(new[] { "Gönderilmiş Adet: 3", "Bekleyen Adet: 0", "Hatalı Adet: 0", "----- İletilmiş Numaralar -----: ", "5551234567", "5323456789", "5412345678" },
+                report[6..13]);
+        }
+
+        [Fact]
+        public void SendParamRecordsANonNumberAsFailed()
+        {
+            string[] report = Run(Report.DoPost, Run(SendMessage.SendParam)[0]);
+            Assert.Equal(new[] { "----- Hatalı Numaralar -----: ", "Alıcı No 1", "" }, report[^3..]);
+        }
+
+        [Fact]
+        public void ReportListsTheWindowsSendsAndNoDetailForAnUnknownRef()
+        {
+            string[] list = Run(Report.DoPost, "0");
+            Assert.Contains("Ref ID: 100001", list);
+            Assert.Contains("Ref ID: 100002", list);
+            Assert.DoesNotContain("Ref ID: 100003", list);
+            Assert.DoesNotContain("Ref ID: 123456789", list);
+            Assert.Contains("Detay bilgisi okunamadı.", Run(Report.DoPost, "42"));
+        }
+
+        [Fact]
+        public void RefundGivesBackFailedNumbersOnce()
+        {
+            Assert.Equal(new[] { "2", "orjinli" }, Run(Refund.DoPost)[..2]);
+            Assert.Equal("Bu gönderim için iade yapıldı.", Run(Refund.DoPost)[0]);
+        }
+
+        [Fact]
+        public void SendLowersTheCreditsThatLoginShows()
+        {
+            int amount = int.Parse(Run(SendMessage.SendParam)[2]);
+            Assert.Equal((1000 - amount).ToString(), Run(Login.DoPost)[3]);
+        }
     }
 }

@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 
@@ -67,12 +68,91 @@ namespace ApiServer
                 return Error("Geçersiz API anahtarı.");
             }
             JObject user = (JObject)account["userData"];
+            JArray sends = (JArray)account["sends"];
+            JObject send = sends.FirstOrDefault(s => (int)s["id"] == ((int?)request["refno"] ?? 0)) as JObject;
             switch (path)
             {
                 case "login/":
                     return Ok("userData", user);
+                case "":
+                    return Send(request, user, sends, (JArray)account["blacklist"]);
+                case "report/" when (int?)request["refno"] == 0:
+                    string basla = (string)request["tarih"]?["basla"] ?? "";
+                    string bitis = (string)request["tarih"]?["bitis"] ?? "";
+                    var found = sends.Where(s => string.CompareOrdinal((string)s["tarih"], basla) >= 0 && string.CompareOrdinal((string)s["tarih"], bitis) <= 0);
+                    int limit = (int?)request["limit"] ?? 0;
+                    return Ok("refList", new JArray((limit > 0 ? found.Take(limit) : found).Select(s => new JObject
+                    {
+                        ["id"] = s["id"],
+                        ["mesaj"] = s["mesaj"],
+                        ["tarih"] = s["tarih"],
+                        ["durum"] = s["numaralar"]["bekleyen"].Any() ? "Bekliyor" : "Tamamlandı",
+                        ["baslik"] = s["baslik"],
+                        ["adet"] = s["adet"]
+                    })));
+                case "report/":
+                    return send == null ? Error("Rapor bulunamadı.") : Ok("refData", send);
+                case "refund/":
+                    if (send == null || send["iade_edildi"] != null)
+                    {
+                        return Error(send == null ? "Rapor bulunamadı." : "Bu gönderim için iade yapıldı.");
+                    }
+                    send["iade_edildi"] = true;
+                    user["orjinli"] = (int)user["orjinli"] + (int)send["hata_kredi"];
+                    return Ok("refundData", new JObject { ["amount"] = send["hata_kredi"], ["type"] = "orjinli" });
             }
             return Error("Bilinmeyen işlem.");
+        }
+
+        /// <summary>
+        /// Charges one credit a number for each started 160 characters of its message; numbers
+        /// that are not 10 digits or are blacklisted fail, and their cost is kept for a refund.
+        /// </summary>
+        private static JObject Send(JObject request, JObject user, JArray sends, JArray blacklist)
+        {
+            if (!user["basliklar"].Any(b => (string)b == (string)request["msgBaslik"]))
+            {
+                return Error("Başlık tanımlı değil.");
+            }
+            if (!(request["msgData"] is JArray messages) || messages.Count == 0)
+            {
+                return Error("Mesaj girilmedi.");
+            }
+            JArray sent = new JArray(), failed = new JArray();
+            int amount = 0, failedAmount = 0;
+            foreach (JToken message in messages)
+            {
+                int cost = (((string)message["msg"] ?? "").Length + 159) / 160;
+                foreach (string number in message["tel"].Select(t => (string)t))
+                {
+                    bool fails = !Regex.IsMatch(number, "^[0-9]{10}$") || blacklist.Any(b => (string)b == number);
+                    (fails ? failed : sent).Add(number);
+                    amount += cost;
+                    failedAmount += fails ? cost : 0;
+                }
+            }
+            if (amount > (int)user["orjinli"])
+            {
+                return Error("Yetersiz kredi.");
+            }
+            user["orjinli"] = (int)user["orjinli"] - amount;
+            int id = sends.Select(s => (int)s["id"]).DefaultIfEmpty(0).Max() + 1;
+            sends.Add(new JObject
+            {
+                ["id"] = id,
+                ["baslik"] = request["msgBaslik"],
+                ["mesaj"] = messages[0]["msg"],
+                ["tarih"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
+                ["adet"] = sent.Count + failed.Count,
+                ["dusulen_kredi"] = amount,
+                ["hata_kredi"] = failedAmount,
+                ["numaralar"] = new JObject { ["gonderilmis"] = sent, ["bekleyen"] = new JArray(), ["hata"] = failed }
+            });
+            JObject reply = Ok("ref", id);
+            reply["amount"] = amount;
+            reply["type"] = "orjinli";
+            reply["credits"] = user["orjinli"];
+            return reply;
         }
 
         private static JObject Ok(string name = null, JToken value = null)
