@@ -100,5 +100,22 @@ namespace MesajPaneliConsoleApp.Tests
             int amount = int.Parse(Run(SendMessage.SendParam)[2]);
             Assert.Equal((1000 - amount).ToString(), Run(Login.DoPost)[3]);
         }
+
+        [Fact]
+        public void BlacklistAddQueryAndRemove()
+        {
+            Assert.Equal("Numaralar (5551234567,5323456789) kara listeye eklendi.", Run(() => Blacklist.Add("5551234567,5323456789"))[0]);
+            Assert.Equal(new[] { "5551234567", "----------- Kara Listede olmayan numaralar -----------", "5412345678" },
+                Run(() => Blacklist.Query("5551234567,5412345678"))[1..4]);
+            Run(() => Blacklist.Remove("5551234567"));
+            Assert.Equal(new[] { "", "----------- Kara Listede olmayan numaralar -----------", "5551234567" },
+                Run(() => Blacklist.Query("5551234567"))[1..4]);
+        }
+
+        [Fact]
+        public void BlacklistAddOfNoNumberPrintsTheServersError()
+        {
+            Assert.Equal("Numara girilmedi.", Run(() => Blacklist.Add(""))[0]);
+        }
     }
 }

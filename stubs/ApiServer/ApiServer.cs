@@ -69,13 +69,49 @@ namespace ApiServer
             }
             JObject user = (JObject)account["userData"];
             JArray sends = (JArray)account["sends"];
+            JArray blacklist = (JArray)account["blacklist"];
+            if (path.StartsWith("blacklist/"))
+            {
+                string[] numbers = ((string)request["numbers"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+                if (numbers.Length == 0)
+                {
+                    return Error("Numara girilmedi.");
+                }
+                string[] listed = numbers.Where(n => blacklist.Any(b => (string)b == n)).ToArray();
+                switch (path)
+                {
+                    case "blacklist/add":
+                        foreach (string number in numbers.Except(listed).Distinct())
+                        {
+                            blacklist.Add(number);
+                        }
+                        return Ok();
+                    case "blacklist/remove":
+                        foreach (JToken number in blacklist.Where(b => numbers.Contains((string)b)).ToList())
+                        {
+                            number.Remove();
+                        }
+                        return Ok();
+                    case "blacklist/query":
+                        JObject reply = Ok();
+                        if ((bool?)request["blacklist"] == true)
+                        {
+                            reply["blacklist"] = string.Join(",", listed);
+                        }
+                        if ((bool?)request["whitelist"] == true)
+                        {
+                            reply["whitelist"] = string.Join(",", numbers.Except(listed));
+                        }
+                        return reply;
+                }
+            }
             JObject send = sends.FirstOrDefault(s => (int)s["id"] == ((int?)request["refno"] ?? 0)) as JObject;
             switch (path)
             {
                 case "login/":
                     return Ok("userData", user);
                 case "":
-                    return Send(request, user, sends, (JArray)account["blacklist"]);
+                    return Send(request, user, sends, blacklist);
                 case "report/" when (int?)request["refno"] == 0:
                     string basla = (string)request["tarih"]?["basla"] ?? "";
                     string bitis = (string)request["tarih"]?["bitis"] ?? "";
