@@ -13,10 +13,8 @@ namespace MesajPaneliConsoleApp.Tests
     /// Runs the samples against a fresh stand-in API server each test. One class, since the
     /// samples share Console and SMS_API_URL.
     /// </summary>
-    public class SampleTests : IDisposable
+    public class SampleTests
     {
-        private readonly ApiServer.ApiServer server;
-
         public SampleTests()
         {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
@@ -24,13 +22,8 @@ namespace MesajPaneliConsoleApp.Tests
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
             string prefix = "http://127.0.0.1:" + port + "/json_api/";
-            server = new ApiServer.ApiServer(prefix);
+            new ApiServer.ApiServer(prefix);
             Environment.SetEnvironmentVariable("SMS_API_URL", prefix);
-        }
-
-        public void Dispose()
-        {
-            server.Stop();
         }
 
         private static string[] Run(Action sample, string input = "")

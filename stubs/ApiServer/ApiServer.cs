@@ -25,11 +25,6 @@ namespace ApiServer
             new Thread(Serve) { IsBackground = true }.Start();
         }
 
-        public void Stop()
-        {
-            listener.Close();
-        }
-
         private static void Main(string[] args)
         {
             string prefix = args.Length > 0 ? args[0] : "http://127.0.0.1:5080/json_api/";
@@ -40,17 +35,9 @@ namespace ApiServer
 
         private void Serve()
         {
-            while (listener.IsListening)
+            while (true)
             {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception) when (!listener.IsListening)
-                {
-                    return;
-                }
+                HttpListenerContext context = listener.GetContext();
                 string form = new StreamReader(context.Request.InputStream).ReadToEnd();
                 JObject request = JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(HttpUtility.ParseQueryString(form)["data"])));
                 string path = context.Request.Url.AbsolutePath;
