@@ -18,9 +18,8 @@ namespace MesajPaneliConsoleApp
             Console.Write("Lütfen referans numarasını girin. (0 veya ref no): ");
             string no = Console.ReadLine();
 
-            // Convert.ToInt32 throws FormatException on non-numeric input and OverflowException
-            // past int range; an empty line gives FormatException, not zero.
-            int refno = Convert.ToInt32(no);
+            // An empty line or text that is not a number gives zero, so all reports are listed.
+            int.TryParse(no, out int refno);
             data.refno = refno;
             // Start and end are sent as fixed date-time strings in "yyyy-MM-dd HH:mm:ss" form, so
             // the report window stays the same whatever date the program runs.
@@ -29,9 +28,13 @@ namespace MesajPaneliConsoleApp
             data.limit = 0;
 
             ReturnValue _return = data.DoPost("https://api.mesajpaneli.com/json_api/report/", true);
-            // The branch tests refno as sent, not the reply, so zero means a list in refList and
-            // any other number means one record in refData; status is not checked here.
-            if (data.refno == 0)
+            // A failed request prints the error; else the branch tests refno as sent, so zero
+            // means a list in refList and any other number means one record in refData.
+            if (!_return.status)
+            {
+                Console.WriteLine(_return.error);
+            }
+            else if (data.refno == 0)
             {
                 int i = 0;
                 foreach (MesajPaneli.Models.JsonReturnModels.RefList ref_ in _return.refList)

@@ -70,14 +70,14 @@ namespace MesajPaneliConsoleApp.Tests
         }
 
         [Fact]
-        public void ReportListsTheWindowsSendsAndNoDetailForAnUnknownRef()
+        public void ReportListsTheWindowsSendsAndTheErrorForAnUnknownRef()
         {
             string[] list = Run(Report.DoPost, "0");
             Assert.Contains("Ref ID: 100001", list);
             Assert.Contains("Ref ID: 100002", list);
             Assert.DoesNotContain("Ref ID: 100003", list);
             Assert.DoesNotContain("Ref ID: 123456789", list);
-            Assert.Contains("Detay bilgisi okunamadı.", Run(Report.DoPost, "42"));
+            Assert.EndsWith("Rapor bulunamadı.", Run(Report.DoPost, "42")[0]);
         }
 
         [Fact]
