@@ -85,9 +85,7 @@ namespace MesajPaneliConsoleApp
                 }
                 else
                 {
-                    // The second argument is a format argument; the format string has no
-                    // placeholder, so "Bilgi" is never printed.
-                    Console.WriteLine("Detay bilgisi okunamadı.", "Bilgi");
+                    Console.WriteLine("Detay bilgisi okunamadı.");
                 }
             }
             Console.ReadLine();
