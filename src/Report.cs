@@ -58,9 +58,9 @@ namespace MesajPaneliConsoleApp
                 Console.WriteLine("Başlık: " + _return.refData.baslik);
                 Console.WriteLine("Adet: " + _return.refData.adet);
                 Console.WriteLine("Düşülen Kredi: " + _return.refData.dusulen_kredi);
-                // An id of "0" is treated as no detail record, and the per-status number lists are
+                // An id of 0 is treated as no detail record, and the per-status number lists are
                 // read only when the id is non-zero.
-                if (Convert.ToString(_return.refData.id) != "0")
+                if (_return.refData.id != 0)
                 {
                     // The three counts come from the same lists printed below, so each count
                     // matches the number of lines in its section.
